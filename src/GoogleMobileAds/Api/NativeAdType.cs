@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// CustomTemplate is the only member, so it is also the default.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// User defined native ad.
+        CustomTemplate,
+    }
+}
