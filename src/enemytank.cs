@@ -12,6 +12,7 @@ public class enemytank : MonoBehaviour {
     private GameObject player;
     private Vector3 startPos;
     private Vector3 toPlayer;
+    private Vector3 fromStart;
     private float moveTime;
     private float angle;
     private int rocketSpeed = 10;
@@ -53,11 +54,11 @@ public class enemytank : MonoBehaviour {
         toPlayer = player.transform.position - transform.position;
         angle = Mathf.Atan2(toPlayer.x, toPlayer.z) * 180 / 3.14159265f;
         transform.rotation = Quaternion.Euler(270, 270, angle);
-        // Heads for the player until 3 units away from it.
+        // Heads for the player until 3 units away from it, and no further than 2 from the spawn point.
         if (moveType == 4 && Mathf.Sqrt(toPlayer.x * toPlayer.x + toPlayer.z * toPlayer.z) > 3)
         {
-            toPlayer = transform.position + transform.right * Time.deltaTime - startPos;
-            if (Mathf.Sqrt(toPlayer.x * toPlayer.x + toPlayer.z * toPlayer.z) <= 2) transform.position = startPos + toPlayer;
+            fromStart = transform.position + transform.right * Time.deltaTime - startPos;
+            if (Mathf.Sqrt(fromStart.x * fromStart.x + fromStart.z * fromStart.z) <= 2) transform.position = startPos + fromStart;
         }
         if (Time.time >= nextShotTime) fire();
     }

@@ -87,7 +87,7 @@ namespace UnityEngine
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
-				Component copy = (Component)c.Copy();
+				Component copy = (Component)c.MemberCopy();
 				copy.gameObject = clone;
 				MonoBehaviour s = copy as MonoBehaviour;
 				if (s != null)

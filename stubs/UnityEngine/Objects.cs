@@ -50,7 +50,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		internal Object Copy() { return (Object)MemberwiseClone(); }
+		internal Object MemberCopy() { return (Object)MemberwiseClone(); }
 	}
 
 	public class GameObject : Object
