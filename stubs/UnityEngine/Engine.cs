@@ -124,11 +124,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts()
 		{
-			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject g in scene)
-				foreach (Component c in g.components)
-					if (c is MonoBehaviour) found.Add((MonoBehaviour)c);
-			return found;
+			return new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>());
 		}
 
 		static void Call(string message)
@@ -149,15 +145,8 @@ namespace UnityEngine
 		static void Physics()
 		{
 			float dt = Time.deltaTime;
-			List<Collider> colliders = new List<Collider>();
-			List<Rigidbody> bodies = new List<Rigidbody>();
-			foreach (GameObject g in scene)
-				foreach (Component c in g.components)
-				{
-					if (c is Collider && ((Collider)c).enabled) colliders.Add((Collider)c);
-					if (c is Rigidbody) bodies.Add((Rigidbody)c);
-				}
-			foreach (Rigidbody body in bodies)
+			Collider[] colliders = Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.enabled);
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
 			{
 				Vector3 p = body.transform.position;
 				float ground = float.NegativeInfinity;

@@ -49,16 +49,18 @@ namespace UnityEngine
 	{
 		const string file = "playerprefs.txt";
 
+		static string[] Lines() { return File.Exists(file) ? File.ReadAllLines(file) : new string[0]; }
+
 		public static int GetInt(string key, int defaultValue)
 		{
-			foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+			foreach (string line in Lines())
 				if (line.StartsWith(key + "=")) return int.Parse(line.Substring(key.Length + 1));
 			return defaultValue;
 		}
 
 		public static void SetInt(string key, int value)
 		{
-			List<string> lines = new List<string>(File.Exists(file) ? File.ReadAllLines(file) : new string[0]);
+			List<string> lines = new List<string>(Lines());
 			lines.RemoveAll(line => line.StartsWith(key + "="));
 			lines.Add(key + "=" + value);
 			File.WriteAllLines(file, lines);
