@@ -123,7 +123,6 @@ public class playercontroller : MonoBehaviour {
                 {
                     forwards = Input.GetAxis("Vertical");
                     turn = Input.GetAxis("Horizontal");
-                    if (Input.GetKeyDown("space"))  fire();
                     break;
                 }
             default:
@@ -148,8 +147,6 @@ public class playercontroller : MonoBehaviour {
                     moveIndex = -1;
                     foreach (Touch touch in Input.touches)
                     {
-                        if (fireButton.HitTest(touch.position) && touch.phase == TouchPhase.Began)
-                            fire();
                         // Any touch still on the pad, moving or held, steers; its finger id marks
                         // the pad as in use this step.
                         if (joyOuter.HitTest(touch.position) && touch.phase != TouchPhase.Ended)
@@ -189,6 +186,18 @@ public class playercontroller : MonoBehaviour {
         GetComponent<Rigidbody>().AddForce(transform.right * forwards * moveSpeed);
         // Falling below y -2 during play adds more than a full bar, ending the round.
         if (transform.position.y < -2 && setupscene.gameState==1) addDamage += 1.1f;
+    }
+
+    // A key press or a tap lasts one frame, and a frame may run no FixedUpdate, so they are read here.
+    void Update(){
+        if (settings.platformVersion == 2)
+        {
+            if (Input.GetKeyDown("space"))  fire();
+        }
+        else
+            foreach (Touch touch in Input.touches)
+                if (fireButton.HitTest(touch.position) && touch.phase == TouchPhase.Began)
+                    fire();
     }
 
     void fire(){

@@ -43,6 +43,15 @@ public class GameTests
 		Vector3 moved = Play.Player.transform.position - new Vector3(0, 0, -6);
 		Assert.True(moved.z > 0.5f);
 		Assert.Equal(44, Math.Atan2(moved.x, moved.z) * 180 / Math.PI, 0);
+
+		// A press in a frame too short for a fixed step, as at a high frame rate, fires too.
+		int before = Play.Count("myRocket");
+		Input.keysDown.Add("space");
+		Engine.Frame(0.005f);
+		Input.keysDown.Clear();
+		Assert.Equal(before + 1, Play.Count("myRocket"));
+		// Back in step with the fixed steps.
+		Engine.Frame(0.015f);
 	}
 
 	[Fact]
@@ -136,6 +145,13 @@ public class GameTests
 		Assert.Equal(0.15f, knob.transform.position.x, 3);
 		Play.Do("touch 544 96", "lift");
 		Assert.Equal(1, Play.Count("myRocket"));
+		// A tap in a frame too short for a fixed step fires too.
+		Play.Do("wait 0.4");
+		Input.touches = new Touch[] { new Touch { position = new Vector2(544, 96), phase = TouchPhase.Began } };
+		Engine.Frame(0.005f);
+		Input.touches = new Touch[0];
+		Assert.Equal(2, Play.Count("myRocket"));
+		Engine.Frame(0.015f);
 
 		settings.controls = 2;
 		Application.LoadLevel("game");

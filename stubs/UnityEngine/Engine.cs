@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static Action<string> build;
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<(GameObject obj, float due)> destroys = new List<(GameObject, float)>();
-		static double clock;
+		static double clock, fixedClock;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
@@ -26,10 +26,11 @@ namespace UnityEngine
 			AwakeAll();
 		}
 
-		// One fixed step of 0.02 s of game time, times Time.timeScale.
-		public static void Frame()
+		// One frame of game time, times Time.timeScale; a fixed step of 0.02 s runs for each 0.02 s that has
+		// passed, so a shorter frame, as at a high frame rate, may run none.
+		public static void Frame(float seconds = 0.02f)
 		{
-			Time.deltaTime = 0.02f * Time.timeScale;
+			Time.deltaTime = seconds * Time.timeScale;
 			clock += Time.deltaTime;
 			Time.time = (float)clock;
 			List<MonoBehaviour> fresh;
@@ -39,8 +40,14 @@ namespace UnityEngine
 					s.started = true;
 					Send(s, "Start");
 				}
-			Call("FixedUpdate");
-			Physics();
+			float frameTime = Time.deltaTime;
+			Time.deltaTime = 0.02f * Time.timeScale;
+			for (; clock - fixedClock > Time.deltaTime * 0.999; fixedClock += Time.deltaTime)
+			{
+				Call("FixedUpdate");
+				Physics();
+			}
+			Time.deltaTime = frameTime;
 			Call("Update");
 			foreach (MonoBehaviour s in Scripts()) s.Resume();
 			Call("LateUpdate");
