@@ -43,6 +43,8 @@ public class rocketScript : MonoBehaviour {
             playercontroller.damage += 0.5f;
             playercontroller.addDamage += 0.1f;
             Destroy(Instantiate(explosion, transform.position, Quaternion.identity), 1);
+            Destroy(gameObject);
+            return;
         }
             // Any other hit, including the player's own tank, removes the rocket with an
             // explosion.

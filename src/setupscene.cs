@@ -40,6 +40,8 @@ public class setupscene : MonoBehaviour
 	
 	private GameObject tempObject;
 	private GameObject tempTank;
+	// Set once gameEnd has started, so Update starts it once; the menu scene comes after it.
+	private bool ending;
 
 	void Awake () 
 	{
@@ -410,8 +412,9 @@ public class setupscene : MonoBehaviour
 		StartCoroutine(levelDone());
 		
 		}
-		else if (gameState==3)
+		else if (gameState==3 && !ending)
 		{
+			ending = true;
 			StartCoroutine(gameEnd());
 		}
 	}

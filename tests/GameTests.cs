@@ -21,7 +21,9 @@ public class GameTests
 		setupscene.gameState = 3;
 		Play.Do("wait 0.02");
 		Assert.False(Play.Shown("high"));
+		Play.Game();
 		setupscene.score = 1000;
+		setupscene.gameState = 3;
 		Play.Do("wait 0.02");
 		Assert.True(Play.Shown("high"));
 		Assert.Equal(1000, PlayerPrefs.GetInt("high", 0));
