@@ -164,8 +164,8 @@ public class playercontroller : MonoBehaviour {
 
                             // Heading comes from the touch in screen fractions relative to the
                             // knob's rest position.
-                            angle = Mathf.Atan2((float)(x - joyX), (float)(y - joyY)) * 180 / 3.14159265f;
-                            forwards = Mathf.Sqrt(Mathf.Pow((float)(x - joyX), 2) + Mathf.Pow((float)(y - joyY), 2));
+                            angle = Mathf.Atan2(x - joyX, y - joyY) * 180 / 3.14159265f;
+                            forwards = Mathf.Sqrt(Mathf.Pow(x - joyX, 2) + Mathf.Pow(y - joyY, 2));
                             forwards = forwards * 20;
                             transform.rotation = Quaternion.Euler(270, 270, angle);
                         }

@@ -123,19 +123,19 @@ public class setupscene : MonoBehaviour
 		case 1:
 			tower1();
 			
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(5, 0, 1), Quaternion.Euler(-90,0,270));
+			tempTank = Instantiate(enemyTank1, new Vector3(5, 0, 1), Quaternion.Euler(-90,0,270));
 			tempTank.GetComponent<enemytank>().moveType = 3;
 			
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(-5, 0, 1), Quaternion.Euler(-90,0,270));
+			tempTank = Instantiate(enemyTank1, new Vector3(-5, 0, 1), Quaternion.Euler(-90,0,270));
 		    tempTank.GetComponent<enemytank>().moveType = 3;
 			
 			tanksToKill = 2;
 			break;
 		case 2:
-			tempTank = (GameObject) Instantiate(enemyTank2, new Vector3(-5, 0, 3), Quaternion.Euler(-90,0,0));
+			tempTank = Instantiate(enemyTank2, new Vector3(-5, 0, 3), Quaternion.Euler(-90,0,0));
 			tempTank.GetComponent<enemytank>().moveType = 1;
 		
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(5, 0, 3), Quaternion.Euler(-90,0,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(5, 0, 3), Quaternion.Euler(-90,0,0));
 		    tempTank.GetComponent<enemytank>().moveType = 4;
 			
 			
@@ -150,27 +150,27 @@ public class setupscene : MonoBehaviour
 			break;
 		case 3:
 			
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(5, 0, 5), Quaternion.Euler(-90,180,0));
+			tempTank = Instantiate(enemyTank1, new Vector3(5, 0, 5), Quaternion.Euler(-90,180,0));
 		    tempTank.GetComponent<enemytank>().moveType = 4;
 			
-			tempTank = (GameObject) Instantiate(enemyTank2, new Vector3(-5, 0, 3), Quaternion.Euler(-90,0,0));
+			tempTank = Instantiate(enemyTank2, new Vector3(-5, 0, 3), Quaternion.Euler(-90,0,0));
 			tempTank.GetComponent<enemytank>().moveType = 2;
 		
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(-5, 0, -1), Quaternion.Euler(-90,0,0));
+			tempTank = Instantiate(enemyTank1, new Vector3(-5, 0, -1), Quaternion.Euler(-90,0,0));
 		    tempTank.GetComponent<enemytank>().moveType = 3;
 			
 			tanksToKill = 3;
 			
 			// hide middle
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
 			// The spawn position is overwritten below; only the 12-unit-wide wall at its new
 			// position matters.
 			tempObject.transform.localScale =  new Vector3(12, 1, 0.4f);
 			
 			tempObject.transform.position =  new Vector3(-4.0f, 0.5f, -4);
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
 			tempObject.transform.localScale =  new Vector3(12, 1, 0.4f);
 			
 			tempObject.transform.position =  new Vector3(4.0f, 0.5f, 3);
@@ -182,23 +182,23 @@ public class setupscene : MonoBehaviour
 			// Row of seven two-unit-high walls at x = -5.2, -3.2 … 6.8, all at z = -2.
 			for(i=0; i<7; i++)
 			{
-			tempObject = (GameObject) Instantiate(mWall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.Euler(0, 90, 0));
+			tempObject = Instantiate(mWall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.Euler(0, 90, 0));
 			tempObject.transform.localScale =  new Vector3(1, 2, 0.4f);
 			tempObject.transform.position =  new Vector3(-5.2f + i*2,1, -2);
 			}
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
 			tempObject.transform.localScale =  new Vector3(5, 1, 0.4f);
 			tempObject.transform.position =  new Vector3(8,0.5f, 4);
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
 			tempObject.transform.localScale =  new Vector3(5, 1, 0.4f);
 			tempObject.transform.position =  new Vector3(-8,0.5f, 4);
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(7, 0, 7), Quaternion.Euler(-90,135,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(7, 0, 7), Quaternion.Euler(-90,135,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(-7, 0, 7), Quaternion.Euler(-90,45,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(-7, 0, 7), Quaternion.Euler(-90,45,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
 			tanksToKill = 2;
@@ -222,10 +222,10 @@ public class setupscene : MonoBehaviour
 			
 			Instantiate(wall, new Vector3(4.0f, 0.5f, -1.0f), Quaternion.Euler(0, 90, 0));
 
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(7, 0, 6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(7, 0, 6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(-6, 0, 0), Quaternion.Euler(-90,180,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(-6, 0, 0), Quaternion.Euler(-90,180,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
 			tanksToKill = 2;
@@ -244,13 +244,13 @@ public class setupscene : MonoBehaviour
 			Instantiate(bigcrate, new Vector3(-2.5f, 1.5f, -2), Quaternion.Euler(0, 90, 0));
 			
 				
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(7, 0, 6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(7, 0, 6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(-6, 0, 6), Quaternion.Euler(-90,180,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(-6, 0, 6), Quaternion.Euler(-90,180,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(7, 0, -6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(7, 0, -6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
 			Instantiate(wall, new Vector3(4.0f, 0.5f, -7.2f), Quaternion.Euler(0, 90, 0));
@@ -265,25 +265,25 @@ public class setupscene : MonoBehaviour
 			
 			Instantiate(wall, new Vector3(1.2f, 0.5f, -1.7f), Quaternion.Euler(0, 90, 0));
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-4.0f, 0.5f, -1.0f), Quaternion.identity);
 			tempObject.transform.localScale =  new Vector3(11, 1, 0.4f);
 			tempObject.transform.position =  new Vector3(-4.5f,0.5f, -4);
 			
 			
-			tempObject = (GameObject) Instantiate(wall, new Vector3(-5.0f, 0.5f, -1.0f), Quaternion.identity);
+			tempObject = Instantiate(wall, new Vector3(-5.0f, 0.5f, -1.0f), Quaternion.identity);
 			tempObject.transform.localScale =  new Vector3(6, 1, 0.4f);
 			tempObject.transform.position =  new Vector3(6.7f,0.5f, 0.0f);
 			
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(6.0f, 0.0f, -3), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank1, new Vector3(6.0f, 0.0f, -3), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank1, new Vector3(6.0f, 0.0f, 4), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank1, new Vector3(6.0f, 0.0f, 4), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
-			tempTank = (GameObject) Instantiate(enemyTank2, new Vector3(2.2f,0.0f, 6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank2, new Vector3(2.2f,0.0f, 6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 2;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(-3,0.0f, -1), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(-3,0.0f, -1), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 99;
 			
 			tanksToKill = 4;
@@ -302,10 +302,10 @@ public class setupscene : MonoBehaviour
 			
 			Instantiate(wall, new Vector3(4.0f, 0.5f, -1.0f), Quaternion.Euler(0, 120, 0));
 
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(4.2f, 0, 6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(4.2f, 0, 6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 1;
 			
-			tempTank = (GameObject) Instantiate(enemyTank3, new Vector3(-5.2f, 0, 6), Quaternion.Euler(-90,90,0));
+			tempTank = Instantiate(enemyTank3, new Vector3(-5.2f, 0, 6), Quaternion.Euler(-90,90,0));
 		    tempTank.GetComponent<enemytank>().moveType = 1;
 			
 			tanksToKill = 2;
