@@ -52,7 +52,7 @@ public class enemytank : MonoBehaviour {
         }
         // Faces the player the way playercontroller steers.
         toPlayer = player.transform.position - transform.position;
-        angle = Mathf.Atan2(toPlayer.x, toPlayer.z) * 180 / 3.14159265f;
+        angle = Mathf.Atan2(toPlayer.x, toPlayer.z) * 180 / Mathf.PI;
         transform.rotation = Quaternion.Euler(270, 270, angle);
         // Heads for the player until 3 units away from it, and no further than 2 from the spawn point.
         if (moveType == 4 && Mathf.Sqrt(toPlayer.x * toPlayer.x + toPlayer.z * toPlayer.z) > 3)

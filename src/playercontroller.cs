@@ -137,7 +137,7 @@ public class playercontroller : MonoBehaviour {
                                 iY = Input.acceleration.y + 0.5f;
                                 // Below 0.1 on both axes the last heading is kept, so small shakes
                                 // do not spin the tank.
-                                if (Mathf.Abs(iX) > 0.1 || ((Mathf.Abs(iY)) > 0.1f)) angle = Mathf.Atan2(iX, iY) * 180 / 3.14159265f;
+                                if (Mathf.Abs(iX) > 0.1 || ((Mathf.Abs(iY)) > 0.1f)) angle = Mathf.Atan2(iX, iY) * 180 / Mathf.PI;
                                 targetRotation = Quaternion.Euler(270, 270, angle);
                                 transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, Time.deltaTime * turnSpeed);
                                 forwards = Mathf.Max(Mathf.Abs(Input.acceleration.x), Mathf.Abs(Input.acceleration.y + 0.5f)) * 5;
@@ -164,7 +164,7 @@ public class playercontroller : MonoBehaviour {
 
                             // Heading comes from the touch in screen fractions relative to the
                             // knob's rest position.
-                            angle = Mathf.Atan2(x - joyX, y - joyY) * 180 / 3.14159265f;
+                            angle = Mathf.Atan2(x - joyX, y - joyY) * 180 / Mathf.PI;
                             forwards = Mathf.Sqrt(Mathf.Pow(x - joyX, 2) + Mathf.Pow(y - joyY, 2));
                             forwards = forwards * 20;
                             transform.rotation = Quaternion.Euler(270, 270, angle);

@@ -106,6 +106,7 @@ namespace UnityEngine
 
 	public struct Mathf
 	{
+		public const float PI = (float)Math.PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
